@@ -1,0 +1,26 @@
+using UnityEngine;
+
+/// <summary>
+/// The defaults clamp the pitch to between -20 and 80 degrees and the zoom to between 5 and 50. The
+/// starting distance of 10 lies inside that range.
+/// </summary>
+[System.Serializable]
+public class CameraOrbitSettings
+{
+    public float      distance             = 10.0f;
+
+	[Space(5)]
+	public float	  horizontalSpeed      = 5.0f;
+	public float      verticalSpeed        = 2.5f;
+	public float      distanceSpeed        = 10.0f;
+
+	[Space(5)]
+	public float      minVerticalAngle     = -20.0f;
+	public float      maxVerticalAngle     = 80.0f;
+	public float      minDistance          = 5.0f;
+	public float      maxDistance          = 50.0f;
+
+	[Space(5)]
+	public float      orbitDamping         = 4.0f;
+	public float      distanceDamping      = 4.0f;
+}
