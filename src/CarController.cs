@@ -171,9 +171,8 @@ public class CarController : MonoBehaviour
 			{
 				wheels.transform.GetChild(i).GetComponent<WheelCollider>().brakeTorque = 0;
 			}
-			// All wheels get power here, so the four-wheel-drive loop below sets the same value
-			// again.
-			for (int i = 0; i < wheels.transform.childCount; i++) 
+			// The wheels from index 2 drive; the four-wheel-drive loop below adds the front pair.
+			for (int i = 2; i < wheels.transform.childCount; i++) 
 			{
 				wheels.transform.GetChild(i).GetComponent<WheelCollider>().motorTorque = power;
 			}	

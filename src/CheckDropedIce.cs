@@ -40,7 +40,7 @@ public class CheckDropedIce : MonoBehaviour
 			Destroy (coll.gameObject);
 			GetComponent<Rigidbody>().isKinematic = true;
 			LevelManager.DumperTask++;
-			// The +1 leaves room for the final task, which the level counts elsewhere.
+			// The +1 leaves room for the final task, the dump, which DumperTruckWorking counts.
 			if (LevelManager.DumperTask + 1 < LevelManager.DumperTotalTask) {
 				tag = "Untagged";
 				StartCoroutine(KinameticOff());

@@ -29,9 +29,12 @@ public class DumperTruckWorking : MonoBehaviour
 					if(DumperBackBody.transform.localRotation.x >= -0.4754253)
 					{
 						DumperBackBody.transform.Rotate(new Vector3(Time.deltaTime * 15 * DumperBodySlider.value,0,0));
-						// The bar turns at 20 while raising but at 15 while lowering, so the two
-						// parts can drift apart over cycles.
-						DumperBackBar.transform.Rotate(new Vector3(Time.deltaTime * 20 * DumperBodySlider.value,0,0));
+						DumperBackBar.transform.Rotate(new Vector3(Time.deltaTime * 15 * DumperBodySlider.value,0,0));
+					}
+					else if(LevelManager.DumperTask + 1 == LevelManager.DumperTotalTask)
+					{
+						// Raising the body against its top limit is the dumper's last task.
+						LevelManager.DumperTask++;
 					}
 				}
 				else if(DumperBodySlider.value > 0)

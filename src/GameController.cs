@@ -13,6 +13,7 @@ public class GameController : MonoBehaviour
         // SetControllers can swap it later.
         this.carscript = (CarController)GameObject.FindGameObjectWithTag("Maincar").GetComponent("CarController");
         GoogleAnalytics.instance.SendlogForView(GameAnalytics_Views.GAMELEVEL);
+        Constants.rateuscounter++;
     }
 
     public void SetControllers(GameObject obj)
@@ -51,14 +52,13 @@ public class GameController : MonoBehaviour
         {
             this.sound1.playClickSound();
         }
-        // The gear buttons cycle gearno 1, 2, 3, 0 but nothing here sets it from 0 back to 1, so
-        // once it reaches 0 no gear button changes it again.
+        // The gear buttons cycle gearno 1, 2, 3 and back to 1.
         if (this.gearno == 3)
         {
             this.gearup.SetActive(false);
             this.geardown.SetActive(true);
             this.gearNeutral.SetActive(false);
-            this.gearno = 0;
+            this.gearno = 1;
         }
     }
 
