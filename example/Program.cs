@@ -108,7 +108,10 @@ public static class Play
 		if (work == "cutter" || level == 2)
 			Cutter();
 		if (work == "stones" || work == "sand")
+		{
 			Excavation(work == "sand");
+			Dump();
+		}
 		WaitFor(() => Scenes.complete.levelcomp.activeSelf);
 	}
 
@@ -145,6 +148,7 @@ public static class Play
 		Scenes.arm.ReleaseRotateButton();
 	}
 
+	// The dumper's first parking, the scoop's part with three loads, and the dumper's last parking.
 	public static void Excavation(bool sand)
 	{
 		GameObject dumper = Scenes.Machine(3), scoop = Scenes.Machine(2);
@@ -164,6 +168,11 @@ public static class Play
 		}
 		Park(scoop);
 		Park(dumper);
+	}
+
+	// Raises the dumper's body until the level counts the dump.
+	public static void Dump()
+	{
 		Scenes.dumperInput.DumperBody();
 		Scenes.dumperInput.DumperBodySlider.value = -1f;
 		WaitFor(() => LevelManager.DumperTask == LevelManager.DumperTotalTask);

@@ -27,7 +27,7 @@ public static class Scenes
 	public static DumperWorkingToolInput dumperInput;
 	public static RateUsScript rateUs;
 	public static SteeringWheel steeringWheel;
-	public static GameObject mainCamera, moveToNext;
+	public static GameObject mainCamera, moveToNext, sea, flag;
 
 	public static void Register()
 	{
@@ -217,12 +217,12 @@ public static class Scenes
 		mainCamera.AddComponent<Twirl>().shader = new Shader();
 		mainCamera.AddComponent<Vortex>().shader = new Shader();
 		levelManager.maincam = mainCamera;
-		GameObject sea = Make("Sea", null);
+		sea = Make("Sea", null);
 		sea.AddComponent<Renderer>().sharedMaterial = new Material(new Shader());
 		sea.GetComponent<Renderer>().sharedMaterial.SetVector("WaveSpeed", new Vector4(2f, 1f, -1f, 0.5f));
 		sea.GetComponent<Renderer>().sharedMaterial.SetFloat("_WaveScale", 0.5f);
 		sea.AddComponent<WaterBasic>();
-		GameObject flag = Make("Flag", null);
+		flag = Make("Flag", null);
 		flag.AddComponent<Animation>().clip = new AnimationClip { name = "Wave" };
 		flag.AddComponent<AnimationDelay>();
 
