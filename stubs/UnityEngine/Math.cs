@@ -31,8 +31,6 @@ namespace UnityEngine
 		public static Vector3 operator *(Vector3 a, float d) { return new Vector3(a.x * d, a.y * d, a.z * d); }
 
 		internal Num.Vector3 ToNumerics() { return new Num.Vector3(x, y, z); }
-
-		public override string ToString() { return string.Format("({0:F2}, {1:F2}, {2:F2})", x, y, z); }
 	}
 
 	public struct Vector4
