@@ -306,6 +306,8 @@ public static class Scenes
 				{
 					ScoopWorking scoop = m.AddComponent<ScoopWorking>();
 					scoop.scoop = m.GetComponent<craneworking>().Bucket;
+					// The reach of the scoop's ray: the dumper stands 20 to its side.
+					scoop.distance = 20f;
 					Make("ScoopParticles", scoop.scoop, false);
 					scoop.scoopice = Make("ScoopSand", scoop.scoop, false);
 					scoop.scoopstone = Make("ScoopStone", scoop.scoop, false);

@@ -42,6 +42,7 @@ public class CarController : MonoBehaviour
 	}
 	string previousCollider = string.Empty;
 	bool touchDown;
+	bool breakPending;
 	void Start ()
 	{
 		GetComponent<Rigidbody>().centerOfMass = Center_of_Mass;
@@ -68,6 +69,7 @@ public class CarController : MonoBehaviour
 	IEnumerator Break()
 	{
 			yield return new WaitForSeconds(1.0f);
+			breakPending = false;
 			if (tag == "Maincar")
 			{
 				GetComponent<Rigidbody>().isKinematic = true;
@@ -81,12 +83,18 @@ public class CarController : MonoBehaviour
         }
 		if (apply_brakes == true) 
 		{
-			// This starts a new coroutine on every braking frame, so several may be pending at
-			// once.
-			StartCoroutine(Break());
+			// One freeze is pending at a time.
+			if (breakPending == false)
+			{
+				breakPending = true;
+				StartCoroutine(Break());
+			}
 		} 
 		else
 		{
+			// Releasing the brakes drops the pending freeze.
+			breakPending = false;
+			StopAllCoroutines();
 			if(tag == "Maincar")
 			GetComponent<Rigidbody>().isKinematic = false;
 		}

@@ -53,7 +53,8 @@ public class GameCompleteScript : MonoBehaviour
 			// Time is stopped; warningdialoge sets timeScale back to 1.
 			Time.timeScale = 0f;
 			levelcomp.SetActive (true);
-			if(PlayerPrefs.GetInt("UnLockedLevels") <= 10)
+			// Only the newest unlocked level unlocks the next; a replayed earlier one does not.
+			if(PlayerPrefs.GetInt("UnLockedLevels") <= 10 && PlayerPrefs.GetInt("LevelNo") >= PlayerPrefs.GetInt("UnLockedLevels"))
 			{
 				int unlockLevelCount = PlayerPrefs.GetInt("UnLockedLevels") + 1;
 				PlayerPrefs.SetInt("UnLockedLevels",unlockLevelCount);

@@ -157,8 +157,9 @@ public class ScoopWorking : MonoBehaviour
 	// Update is called once per frame
 	void Update ()
 	{
-		// The ray has no length limit. Any hit while ScoopNow is set drops what the scoop holds.
-		if (Physics.Raycast(scoop.transform.position, scoop.transform.forward * distance, out hit)) {
+		// The ray reaches distance ahead of the scoop. Any hit while ScoopNow is set drops what the
+		// scoop holds.
+		if (Physics.Raycast(scoop.transform.position, scoop.transform.forward, out hit, distance)) {
 			if ((craneworking.ScoopNow) && (icepicked == true)) {
 				craneworking.ScoopNow = false;
 				icepicked = false;

@@ -135,8 +135,7 @@ public class VehicleManager : MonoBehaviour {
     }
     /// <summary>
     /// Takes a machine group directly instead of a child index of this object. It reads the same
-    /// saved variant keys as Selecttexture. It does not update prevVehicle, so a later
-    /// GetVehicleForFreeMode untags the vehicle from the last Selecttexture call.
+    /// saved variant keys as Selecttexture, and keeps the new vehicle in prevVehicle.
     /// </summary>
     void SelecttextureVehicle(GameObject temp, int index)
     {
@@ -163,6 +162,7 @@ public class VehicleManager : MonoBehaviour {
             minimap.m_Target = temp.transform.GetChild(PlayerPrefs.GetInt("cuttertexture")).gameObject;
             minimapCompass.Target = temp.transform.GetChild(PlayerPrefs.GetInt("cuttertexture")).transform;
             temp.transform.GetChild(PlayerPrefs.GetInt("cuttertexture")).gameObject.transform.FindChild("Arrow").gameObject.SetActive(true);
+            prevVehicle = temp.transform.GetChild(PlayerPrefs.GetInt("cuttertexture")).gameObject;
         }
         else if (index == 1)
         {
@@ -173,6 +173,7 @@ public class VehicleManager : MonoBehaviour {
             minimap.m_Target = temp.transform.GetChild(PlayerPrefs.GetInt("drillertexture")).gameObject;
             minimapCompass.Target = temp.transform.GetChild(PlayerPrefs.GetInt("drillertexture")).gameObject.transform;
             temp.transform.GetChild(PlayerPrefs.GetInt("drillertexture")).gameObject.transform.FindChild("Arrow").gameObject.SetActive(true);
+            prevVehicle = temp.transform.GetChild(PlayerPrefs.GetInt("drillertexture")).gameObject;
         }
         else if (index == 2)
         {
@@ -183,6 +184,7 @@ public class VehicleManager : MonoBehaviour {
             minimap.m_Target = temp.transform.GetChild(PlayerPrefs.GetInt("scooptexture")).gameObject;
             minimapCompass.Target = temp.transform.GetChild(PlayerPrefs.GetInt("scooptexture")).transform;
             temp.transform.GetChild(PlayerPrefs.GetInt("scooptexture")).gameObject.transform.FindChild("Arrow").gameObject.SetActive(true);
+            prevVehicle = temp.transform.GetChild(PlayerPrefs.GetInt("scooptexture")).gameObject;
         }
         else if (index == 3)
         {
@@ -193,6 +195,7 @@ public class VehicleManager : MonoBehaviour {
             minimap.m_Target = temp.transform.GetChild(PlayerPrefs.GetInt("dumpertexture")).gameObject;
             minimapCompass.Target = temp.transform.GetChild(PlayerPrefs.GetInt("dumpertexture")).transform;
             temp.transform.GetChild(PlayerPrefs.GetInt("dumpertexture")).gameObject.transform.FindChild("Arrow").gameObject.SetActive(true);
+            prevVehicle = temp.transform.GetChild(PlayerPrefs.GetInt("dumpertexture")).gameObject;
         }
 
         if (index == 0)
@@ -240,6 +243,7 @@ public class VehicleManager : MonoBehaviour {
     }
     public void GetVehicle(GameObject temp, int index)
     {
+        prevVehicle.tag = "Untagged";
         SelecttextureVehicle(temp, index);
     }
 }

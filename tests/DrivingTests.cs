@@ -63,7 +63,7 @@ public class DrivingTests
 		Assert.True(car.GetComponent<Rigidbody>().isKinematic);
 		Scenes.game.RemoveBreak();
 		Scenes.game.ReverseStart();
-		Host.Run(1.1f);
+		Host.Run(0.5f);
 		Assert.True(TestGame.Wheel(car.gameObject, 3).motorTorque < 0);
 		Assert.True(car.ReverseLights.activeSelf);
 		Assert.False(car.GetComponent<Rigidbody>().isKinematic);

@@ -29,6 +29,9 @@ public class LevelTests
 		Host.Frame();
 		Assert.Equal(1f, Time.timeScale);
 		Assert.True(Scenes.levelManager.transform.GetChild(6).gameObject.activeSelf);
+		TestGame.Level(1, ("UnLockedLevels", 7));
+		Play.Level(1);
+		Assert.Equal(7, PlayerPrefs.GetInt("UnLockedLevels"));
 	}
 
 	[Fact]
@@ -133,8 +136,10 @@ public class LevelTests
 		Assert.Equal("Maincar", Scenes.Machine(3).tag);
 		Assert.Same(Scenes.Machine(3).GetComponent<CarController>(), Scenes.game.carscript);
 		Assert.True(Scenes.vehicleManager.DumperControls.activeSelf);
+		Scenes.vehicleManager.GetVehicle(Scenes.vehicleManager.transform.GetChild(2).gameObject, 2);
 		Scenes.vehicleManager.GetVehicleForFreeMode(1);
 		Assert.True(Scenes.vehicleManager.Drillerbtn.activeSelf);
+		Assert.All(new[] { 0, 2, 3 }, g => Assert.Equal("Untagged", Scenes.Machine(g).tag));
 		Host.Run(1f);
 		Assert.False(Scenes.complete.levelcomp.activeSelf);
 	}

@@ -70,12 +70,12 @@ namespace UnityEngine
 
 	public static class Physics
 	{
-		// The nearest collider box of an active object that the ray meets, not counting one that
-		// holds the origin.
-		public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hitInfo)
+		// The nearest collider box of an active object that the ray meets within maxDistance, not
+		// counting one that holds the origin.
+		public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hitInfo, float maxDistance)
 		{
 			hitInfo = new RaycastHit();
-			float best = float.MaxValue;
+			float best = maxDistance / direction.magnitude;
 			foreach (Component c in Host.components)
 				if (c is Collider col && col.gameObject.activeInHierarchy && !col.Contains(origin) && col.Hit(origin, direction, out float d) && d < best)
 				{
