@@ -35,8 +35,8 @@ public class ArrowTarget : MonoBehaviour
 		}
 	}
 
-	public static void SetTarget(GameObject temp)
+	public static void SetTarget(GameObject newTarget)
 	{
-		target = temp;
+		target = newTarget;
 	}
 }

@@ -261,9 +261,9 @@ public class CarController : MonoBehaviour
 	/// <summary>
 	/// Clears the input flags and holds every wheel at 0.9 times the mass in brake torque.
 	/// </summary>
-	public void Pause(bool val)
+	public void Pause(bool paused)
 	{
-		isPaused = val;
+		isPaused = paused;
 		power = 0;
 		brake = 0;
 		apply_brakes = false;

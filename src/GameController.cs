@@ -153,9 +153,9 @@ public class GameController : MonoBehaviour
 
     public void Headlights()
     {
-        GameObject gameObject = GameObject.FindGameObjectWithTag("Maincar");
+        GameObject maincar = GameObject.FindGameObjectWithTag("Maincar");
         // Toggles the FrontLights child of the Maincar object, so both must exist.
-        gameObject.transform.FindChild("FrontLights").gameObject.SetActive(!gameObject.transform.FindChild("FrontLights").gameObject.activeSelf);
+        maincar.transform.FindChild("FrontLights").gameObject.SetActive(!maincar.transform.FindChild("FrontLights").gameObject.activeSelf);
     }
 
     private System.Collections.IEnumerator SteerShow()
@@ -212,9 +212,9 @@ public class GameController : MonoBehaviour
         // replays the same level.
         if (PlayerPrefs.GetInt("LevelNo") >= 1 && LevelManager.levelnumber != PlayerPrefs.GetInt("LevelNo"))
         {
-            int num = PlayerPrefs.GetInt("LevelNo") - 1;
-            Debug.Log("leve; num : " + num);
-            PlayerPrefs.SetInt("LevelNo", num);
+            int previousLevel = PlayerPrefs.GetInt("LevelNo") - 1;
+            Debug.Log("leve; num : " + previousLevel);
+            PlayerPrefs.SetInt("LevelNo", previousLevel);
         }
         Application.LoadLevel(Application.loadedLevel);
     }

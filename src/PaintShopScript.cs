@@ -30,14 +30,14 @@ public class PaintShopScript : MonoBehaviour
 	/// <summary>
 	/// Keeps exactly one variant active by hiding the previous one before showing the new one.
 	/// </summary>
-	private void SelectVehicleSub(GameObject temp)
+	private void SelectVehicleSub(GameObject vehicle)
 	{
 		if (this.Prevvehicle != null)
 		{
 			this.Prevvehicle.SetActive(false);
 		}
-		temp.SetActive(true);
-		this.Prevvehicle = temp;
+		vehicle.SetActive(true);
+		this.Prevvehicle = vehicle;
 	}
 
 	public void Selectvehicle(int index)

@@ -180,9 +180,9 @@ public class ScoopWorking : MonoBehaviour
 
 
 
-	private IEnumerator DelayCall ( GameObject temp){
+	private IEnumerator DelayCall ( GameObject load){
 		yield return new WaitForSeconds (1f);
-		StartCoroutine (StopParticles (temp));
+		StartCoroutine (StopParticles (load));
 	}
 
 
@@ -191,12 +191,12 @@ public class ScoopWorking : MonoBehaviour
 	/// less. Then scoopice is swapped for a "scoopstone" copy at the same place and size, and the
 	/// scoop's first child is hidden 1 s later.
 	/// </summary>
-	private IEnumerator StopParticles( GameObject temp){
+	private IEnumerator StopParticles( GameObject load){
 		yield return new WaitForSeconds (0f);
-		Debug.Log("local scale yyyyyy : "+temp.transform.localScale.z);
-		if (temp.transform.lossyScale.y > 0.5f) {
-			temp.transform.localScale = new Vector3 (temp.transform.localScale.x - 1f, temp.transform.localScale.y - 1f, temp.transform.localScale.z - 1f);
-			StartCoroutine (StopParticles (temp));
+		Debug.Log("local scale yyyyyy : "+load.transform.localScale.z);
+		if (load.transform.lossyScale.y > 0.5f) {
+			load.transform.localScale = new Vector3 (load.transform.localScale.x - 1f, load.transform.localScale.y - 1f, load.transform.localScale.z - 1f);
+			StartCoroutine (StopParticles (load));
 			yield return new WaitForSeconds (2f);
 		} else {
 			yield return new WaitForSeconds (1f);

@@ -137,7 +137,7 @@ public class VehicleManager : MonoBehaviour {
     /// Takes a machine group directly instead of a child index of this object. It reads the same
     /// saved variant keys as Selecttexture, and keeps the new vehicle in prevVehicle.
     /// </summary>
-    void SelecttextureVehicle(GameObject temp, int index)
+    void SelecttextureVehicle(GameObject vehicleGroup, int index)
     {
 
         if (index <= 2)
@@ -155,47 +155,47 @@ public class VehicleManager : MonoBehaviour {
 
         if (index == 0)
         {
-            temp.transform.GetChild(PlayerPrefs.GetInt("cuttertexture")).gameObject.SetActive(true);
-            temp.transform.GetChild(PlayerPrefs.GetInt("cuttertexture")).gameObject.tag = "Maincar";
-            cam.SetDefaultCamPos(temp.transform.GetChild(PlayerPrefs.GetInt("cuttertexture")).gameObject);
-            controllers.SetControllers(temp.transform.GetChild(PlayerPrefs.GetInt("cuttertexture")).gameObject);
-            minimap.m_Target = temp.transform.GetChild(PlayerPrefs.GetInt("cuttertexture")).gameObject;
-            minimapCompass.Target = temp.transform.GetChild(PlayerPrefs.GetInt("cuttertexture")).transform;
-            temp.transform.GetChild(PlayerPrefs.GetInt("cuttertexture")).gameObject.transform.FindChild("Arrow").gameObject.SetActive(true);
-            prevVehicle = temp.transform.GetChild(PlayerPrefs.GetInt("cuttertexture")).gameObject;
+            vehicleGroup.transform.GetChild(PlayerPrefs.GetInt("cuttertexture")).gameObject.SetActive(true);
+            vehicleGroup.transform.GetChild(PlayerPrefs.GetInt("cuttertexture")).gameObject.tag = "Maincar";
+            cam.SetDefaultCamPos(vehicleGroup.transform.GetChild(PlayerPrefs.GetInt("cuttertexture")).gameObject);
+            controllers.SetControllers(vehicleGroup.transform.GetChild(PlayerPrefs.GetInt("cuttertexture")).gameObject);
+            minimap.m_Target = vehicleGroup.transform.GetChild(PlayerPrefs.GetInt("cuttertexture")).gameObject;
+            minimapCompass.Target = vehicleGroup.transform.GetChild(PlayerPrefs.GetInt("cuttertexture")).transform;
+            vehicleGroup.transform.GetChild(PlayerPrefs.GetInt("cuttertexture")).gameObject.transform.FindChild("Arrow").gameObject.SetActive(true);
+            prevVehicle = vehicleGroup.transform.GetChild(PlayerPrefs.GetInt("cuttertexture")).gameObject;
         }
         else if (index == 1)
         {
-            temp.transform.GetChild(PlayerPrefs.GetInt("drillertexture")).gameObject.SetActive(true);
-            temp.transform.GetChild(PlayerPrefs.GetInt("drillertexture")).gameObject.tag = "Maincar";
-            cam.SetDefaultCamPos(temp.transform.GetChild(PlayerPrefs.GetInt("drillertexture")).gameObject);
-            controllers.SetControllers(temp.transform.GetChild(PlayerPrefs.GetInt("drillertexture")).gameObject);
-            minimap.m_Target = temp.transform.GetChild(PlayerPrefs.GetInt("drillertexture")).gameObject;
-            minimapCompass.Target = temp.transform.GetChild(PlayerPrefs.GetInt("drillertexture")).gameObject.transform;
-            temp.transform.GetChild(PlayerPrefs.GetInt("drillertexture")).gameObject.transform.FindChild("Arrow").gameObject.SetActive(true);
-            prevVehicle = temp.transform.GetChild(PlayerPrefs.GetInt("drillertexture")).gameObject;
+            vehicleGroup.transform.GetChild(PlayerPrefs.GetInt("drillertexture")).gameObject.SetActive(true);
+            vehicleGroup.transform.GetChild(PlayerPrefs.GetInt("drillertexture")).gameObject.tag = "Maincar";
+            cam.SetDefaultCamPos(vehicleGroup.transform.GetChild(PlayerPrefs.GetInt("drillertexture")).gameObject);
+            controllers.SetControllers(vehicleGroup.transform.GetChild(PlayerPrefs.GetInt("drillertexture")).gameObject);
+            minimap.m_Target = vehicleGroup.transform.GetChild(PlayerPrefs.GetInt("drillertexture")).gameObject;
+            minimapCompass.Target = vehicleGroup.transform.GetChild(PlayerPrefs.GetInt("drillertexture")).gameObject.transform;
+            vehicleGroup.transform.GetChild(PlayerPrefs.GetInt("drillertexture")).gameObject.transform.FindChild("Arrow").gameObject.SetActive(true);
+            prevVehicle = vehicleGroup.transform.GetChild(PlayerPrefs.GetInt("drillertexture")).gameObject;
         }
         else if (index == 2)
         {
-            temp.transform.GetChild(PlayerPrefs.GetInt("scooptexture")).gameObject.SetActive(true);
-            temp.transform.GetChild(PlayerPrefs.GetInt("scooptexture")).gameObject.tag = "Maincar";
-            cam.SetDefaultCamPos(temp.transform.GetChild(PlayerPrefs.GetInt("scooptexture")).gameObject);
-            controllers.SetControllers(temp.transform.GetChild(PlayerPrefs.GetInt("scooptexture")).gameObject);
-            minimap.m_Target = temp.transform.GetChild(PlayerPrefs.GetInt("scooptexture")).gameObject;
-            minimapCompass.Target = temp.transform.GetChild(PlayerPrefs.GetInt("scooptexture")).transform;
-            temp.transform.GetChild(PlayerPrefs.GetInt("scooptexture")).gameObject.transform.FindChild("Arrow").gameObject.SetActive(true);
-            prevVehicle = temp.transform.GetChild(PlayerPrefs.GetInt("scooptexture")).gameObject;
+            vehicleGroup.transform.GetChild(PlayerPrefs.GetInt("scooptexture")).gameObject.SetActive(true);
+            vehicleGroup.transform.GetChild(PlayerPrefs.GetInt("scooptexture")).gameObject.tag = "Maincar";
+            cam.SetDefaultCamPos(vehicleGroup.transform.GetChild(PlayerPrefs.GetInt("scooptexture")).gameObject);
+            controllers.SetControllers(vehicleGroup.transform.GetChild(PlayerPrefs.GetInt("scooptexture")).gameObject);
+            minimap.m_Target = vehicleGroup.transform.GetChild(PlayerPrefs.GetInt("scooptexture")).gameObject;
+            minimapCompass.Target = vehicleGroup.transform.GetChild(PlayerPrefs.GetInt("scooptexture")).transform;
+            vehicleGroup.transform.GetChild(PlayerPrefs.GetInt("scooptexture")).gameObject.transform.FindChild("Arrow").gameObject.SetActive(true);
+            prevVehicle = vehicleGroup.transform.GetChild(PlayerPrefs.GetInt("scooptexture")).gameObject;
         }
         else if (index == 3)
         {
-            temp.transform.GetChild(PlayerPrefs.GetInt("dumpertexture")).gameObject.SetActive(true);
-            temp.transform.GetChild(PlayerPrefs.GetInt("dumpertexture")).gameObject.tag = "Maincar";
-            cam.SetDefaultCamPos(temp.transform.GetChild(PlayerPrefs.GetInt("dumpertexture")).gameObject);
-            controllers.SetControllers(temp.transform.GetChild(PlayerPrefs.GetInt("dumpertexture")).gameObject);
-            minimap.m_Target = temp.transform.GetChild(PlayerPrefs.GetInt("dumpertexture")).gameObject;
-            minimapCompass.Target = temp.transform.GetChild(PlayerPrefs.GetInt("dumpertexture")).transform;
-            temp.transform.GetChild(PlayerPrefs.GetInt("dumpertexture")).gameObject.transform.FindChild("Arrow").gameObject.SetActive(true);
-            prevVehicle = temp.transform.GetChild(PlayerPrefs.GetInt("dumpertexture")).gameObject;
+            vehicleGroup.transform.GetChild(PlayerPrefs.GetInt("dumpertexture")).gameObject.SetActive(true);
+            vehicleGroup.transform.GetChild(PlayerPrefs.GetInt("dumpertexture")).gameObject.tag = "Maincar";
+            cam.SetDefaultCamPos(vehicleGroup.transform.GetChild(PlayerPrefs.GetInt("dumpertexture")).gameObject);
+            controllers.SetControllers(vehicleGroup.transform.GetChild(PlayerPrefs.GetInt("dumpertexture")).gameObject);
+            minimap.m_Target = vehicleGroup.transform.GetChild(PlayerPrefs.GetInt("dumpertexture")).gameObject;
+            minimapCompass.Target = vehicleGroup.transform.GetChild(PlayerPrefs.GetInt("dumpertexture")).transform;
+            vehicleGroup.transform.GetChild(PlayerPrefs.GetInt("dumpertexture")).gameObject.transform.FindChild("Arrow").gameObject.SetActive(true);
+            prevVehicle = vehicleGroup.transform.GetChild(PlayerPrefs.GetInt("dumpertexture")).gameObject;
         }
 
         if (index == 0)
@@ -241,9 +241,9 @@ public class VehicleManager : MonoBehaviour {
             ExcavatorControl.SetActive(false);
         }
     }
-    public void GetVehicle(GameObject temp, int index)
+    public void GetVehicle(GameObject vehicleGroup, int index)
     {
         prevVehicle.tag = "Untagged";
-        SelecttextureVehicle(temp, index);
+        SelecttextureVehicle(vehicleGroup, index);
     }
 }
