@@ -43,7 +43,7 @@ public class CheckDropedIce : MonoBehaviour
 			// The +1 leaves room for the final task, the dump, which DumperTruckWorking counts.
 			if (LevelManager.DumperTask + 1 < LevelManager.DumperTotalTask) {
 				tag = "Untagged";
-				StartCoroutine(KinameticOff());
+				StartCoroutine(SetNextParking());
 				vehicle.GetVehicle (scoopExcavator, 2);
 			}
 			else if(LevelManager.DumperTask + 1 == LevelManager.DumperTotalTask)
@@ -60,7 +60,7 @@ public class CheckDropedIce : MonoBehaviour
 			gamecond.LevelFail();
 		}
 	}
-	IEnumerator KinameticOff()
+	IEnumerator SetNextParking()
 	{
 		yield return new WaitForSeconds(1);
 		parkings.transform.GetChild(0).gameObject.SetActive(true);
@@ -124,7 +124,7 @@ public class CheckDropedIce : MonoBehaviour
 		}
 		else
 		{
-			// This also stops other coroutines on this component, such as KinameticOff.
+			// This also stops other coroutines on this component, such as SetNextParking.
 			StopAllCoroutines();
 			MoveToNextText.transform.GetChild(0).gameObject.SetActive(true);
 			StartCoroutine(TextDisable());
