@@ -8,7 +8,7 @@ public class ChangeChainTexture : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
 		
-		carscript = (CarController)transform.parent.GetComponent<CarController>();	
+		carscript = transform.parent.GetComponent<CarController>();	
 	}
 	
 	// Update is called once per frame
@@ -21,7 +21,7 @@ public class ChangeChainTexture : MonoBehaviour {
 				// still.
 				if(carscript.wheels.transform.GetChild(0).GetComponent<WheelCollider>().rpm > 0.2f || carscript.wheels.transform.GetChild(0).GetComponent<WheelCollider>().rpm < -0.2f)
 				{
-					transform.GetComponent<Renderer>().GetComponent<Renderer>().material.mainTextureOffset = new Vector2(0,Time.time*(carscript.wheels.transform.GetChild(0).GetComponent<WheelCollider>().rpm));
+					transform.GetComponent<Renderer>().material.mainTextureOffset = new Vector2(0,Time.time*(carscript.wheels.transform.GetChild(0).GetComponent<WheelCollider>().rpm));
 				}
 			}
 		}

@@ -161,7 +161,6 @@ public class GameController : MonoBehaviour
     private System.Collections.IEnumerator SteerShow()
     {
         yield return new WaitForSeconds(2f);
-        yield break;
     }
 
     public void pausebtnClicked()
