@@ -135,8 +135,8 @@ public class CarController : MonoBehaviour
 		} 
 		else if (apply_brakes == true) 
 		{
-			// A separate centre of mass is used while braking; line 105 restores the normal one
-			// every frame before this.
+			// A separate centre of mass is used while braking; the centerOfMass line above
+			// restores the normal one every frame before this.
 			GetComponent<Rigidbody>().centerOfMass = Center_of_Mass_Break;
 			// Brake torque scales with mass, e.g. a 2000 kg body gets 3000.
 			brake = GetComponent<Rigidbody>().mass*1.5f;
